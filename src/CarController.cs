@@ -1,4 +1,5 @@
 using RCC;
+using Opsive.UltimateCharacterController.Utility;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -190,7 +191,7 @@ public class CarController : MonoBehaviour
     {
         if (SoundsHandler.Instance)
         {
-            SoundsHandler.Instance.OnPlayEffect(eEffectSoundSource.DroneBlast);
+            SoundsHandler.Instance.OnPlayEffect(eEffectSoundSource.Drone);
         }
 
         obj_FireEffects.SetActive(true);

@@ -74,5 +74,6 @@ public enum RewardType_CaltaVo
 	Revive,
 	DoubleReward,
 	FreeCoins,
-	shopWatchVideo
+	shopWatchVideo,
+	CharacterUnlock
 }

@@ -110,6 +110,13 @@ public class ExternalInterfaceHandler : MonoBehaviour
 
             }
             break;
+            case eBUTTON_CALL_STATE.CharacterUnlockVideoAds:
+            if (PluginManager.Instance)
+            {
+                // No reward of its own: the car unlock comes through the callback alone.
+                PluginManager.Instance.ShowRewardedVideoAd(0, RewardType_CaltaVo.CharacterUnlock);
+            }
+            break;
             case eBUTTON_CALL_STATE.ShopWatchVideo:
             if (PluginManager.Instance)
             {
@@ -187,7 +194,10 @@ public class ExternalInterfaceHandler : MonoBehaviour
     /// </summary>
     /// <param name="description"></param>
     public void ShowToastMsg(string description)
-    {}
+    {
+        if (PluginManager.Instance)
+            PluginManager.Instance.ShowToast(description);
+    }
     #endregion
 
     #region Achievements Handling

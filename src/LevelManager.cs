@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using Opsive.UltimateCharacterController.Utility;
-using Opsive.UltimateCharacterController.SurfaceSystem;
 
 public class LevelManager : MonoBehaviour
 {

@@ -228,7 +228,7 @@ public class MyAdsManager : MonoBehaviour
 
     public void Call_FbShare()
     {
-        Debug.Log("Share");
+        PluginManager.Instance.NativeShare(NativeShare.FACEBOOK);
 
 
     }

@@ -2,11 +2,6 @@ using UnityEngine;
 
 using System.Collections.Generic;
 
-public enum eADS_STATE
-{
-    None, GamePlay, LevelComplete, LevelFailed, Menu, ExitScreen
-}
-
 public static class StaticVariables
 {
     public static string sSceneToBeLoaded = "ControlTest";
