@@ -139,8 +139,12 @@ public class MenuTests
 		Game.Do("car thirdcarunlock");
 		Assert.False(Unlocked(3));
 		Assert.True(Game.Said("[toast] Purchase failed!"));
+		StaticVariables.strUnlockedCars = "1110000000";
 		Game.Do("car ShareToUnlock");
 		Assert.True(Game.Said("[share FACEBOOK]"));
+		Assert.False(Game.Shown("Lock"));
+		StaticVariables.strUnlockedCars = "1100000000";
+		Game.Do("car Prev", "car Next");
 		Billing.paid = true;
 		Game.Do("car thirdcarunlock");
 		Assert.True(Unlocked(3));

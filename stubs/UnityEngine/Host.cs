@@ -252,7 +252,7 @@ namespace UnityEngine
 				{
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly))
 					{
-						if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized)
+						if (f.IsPublic || f.IsDefined(typeof(SerializeField)))
 						{
 							f.SetValue(pair.Value, Remap(f.GetValue(pair.Key), map));
 						}
