@@ -128,7 +128,7 @@ namespace UnityEngine
 		static bool Runs(MonoBehaviour mb) { return !mb.destroyed && mb.awoken && mb.enabled && mb.gameObject.activeInHierarchy; }
 		static IEnumerable<MonoBehaviour> Running()
 		{
-			return objects.Where(g => g.inScene && g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+			return objects.Where(g => g.inScene && g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>());
 		}
 
 		internal static IEnumerable<GameObject> Tree(GameObject go)

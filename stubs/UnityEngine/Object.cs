@@ -71,10 +71,15 @@ namespace UnityEngine
 		public void SetActive(bool value)
 		{
 			if (active == value) return;
+			if (value)
+			{
+				active = true;
+				Host.Enable(this);
+				return;
+			}
 			List<GameObject> before = Host.ActiveTree(this);
-			active = value;
-			if (value) Host.Enable(this);
-			else Host.Disable(before);
+			active = false;
+			Host.Disable(before);
 		}
 
 		public T AddComponent<T>() where T : Component
