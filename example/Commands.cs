@@ -68,12 +68,12 @@ public static class Commands
 		Host.Send(car.gameObject, "OnTriggerEnter", next);
 	}
 
-	/// <summary>A button the scene holds but does not show can't be pressed.</summary>
+	/// <summary>A button the scene does not hold, or holds but does not show, can't be pressed.</summary>
 	static bool Pressable(string name)
 	{
 		Transform[] buttons = Object.FindObjectsOfType<Transform>(true).Where(t => t.name == name).ToArray();
-		if (buttons.Length == 0 || buttons.Any(t => t.gameObject.activeInHierarchy)) return true;
-		Host.Print("the " + name + " button is not shown");
+		if (buttons.Any(t => t.gameObject.activeInHierarchy)) return true;
+		Host.Print(buttons.Length == 0 ? "no " + name + " button here" : "the " + name + " button is not shown");
 		return false;
 	}
 

@@ -170,6 +170,7 @@ public static class Scenes
 
 		GameObject canvas = Obj("Canvas");
 		UIHandler ui = canvas.AddComponent<UIHandler>();
+		Obj("Pause", canvas);
 		ui.obj_Pause = Page("PausePanel", canvas, "Resume", "Retry", "Home", "Sound", "Free500", "MG");
 		ui._SoundTxt = Label("SoundLabel", ui.obj_Pause);
 		ui.obj_Instruction = Page("Instruction", canvas, "Ok");

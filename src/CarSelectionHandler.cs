@@ -92,8 +92,7 @@ public class CarSelectionHandler : MonoBehaviour
             if (_differenceTime.Hours >= 24 || _differenceTime.Days >= 1)
             {
                 StaticVariables._is3rdVehicleUnlocked = true;
-                // OnBuySuccess unlocks whichever car is currently selected.
-                OnBuySuccess();
+                OnBuySuccess(3);
             }
             else
             {
@@ -205,14 +204,19 @@ public class CarSelectionHandler : MonoBehaviour
     }
 
     /// <summary>
-    /// Sets the selected car's character in strUnlockedCars to '1'. It is reached from coin, video
-    /// and timer unlocks.
+    /// Sets the selected car's character in strUnlockedCars to '1'. It is reached from coin and
+    /// video unlocks; the timer unlocks car 3 whichever car is shown.
     /// </summary>
     public void OnBuySuccess()
     {
+        OnBuySuccess(StaticVariables.iSelectedCar);
+    }
+
+    public void OnBuySuccess(int iCar)
+    {
         string strName = StaticVariables.strUnlockedCars;
         char[] replacedChars = strName.ToCharArray();
-        replacedChars[StaticVariables.iSelectedCar - 1] = '1';
+        replacedChars[iCar - 1] = '1';
 
         strName = string.Empty;
         foreach (char temp in replacedChars)

@@ -103,6 +103,9 @@ public class MenuHandler : MonoBehaviour {
 	}
 	
 	void CheckNoAdsButton(){
+		if (GameDataHandler.Instance.GameData.NoadsPurchased) {
+			adsfree.SetActive (false);
+		}
 	}
 
 	public void CheckForAuthenticationSuccess(){
@@ -522,10 +525,10 @@ public class MenuHandler : MonoBehaviour {
 		}
 		else if (mSta ==eBUTTON_CALL_STATE.RemoveAds) {
 			PluginManager.Instance.ShowToast("No ads Purchase success");
+			GameDataHandler.Instance.GameData.NoadsPurchased = true;
+			CheckNoAdsButton();
 		}
 
-		// This flag is set after every callback, whatever mSta holds, not only after RemoveAds.
-		GameDataHandler.Instance.GameData.NoadsPurchased = true;
 		CheckForButtonVisibility ();
 		
 	}
@@ -642,9 +645,6 @@ public class MenuHandler : MonoBehaviour {
 	IEnumerator CloseFreeCash() {
 		StartCoroutine (obj_FreeCash.GetComponent<MenuPageAnimation> ().ExitAnimation());
 		yield return new WaitForSeconds (0.1f);
-		// FreeCash is the only close that restores a state itself. ShowCharacterSelection, started
-		// at the same time, later sets the state to None and then to CarSelection again.
-		StaticVariables.mGameState = eGAMESTATE.CarSelection;
 	}
 
 	IEnumerator ShowStorePage(float delayTime = 0) {
@@ -682,6 +682,7 @@ public class MenuHandler : MonoBehaviour {
 		StaticVariables.mGameState = eGAMESTATE.None;
 		yield return new WaitForSeconds (delayTime);
 		obj_Credits.SetActive (true);
+		SetVisibilityOfButton (true);
 		StartCoroutine (obj_Credits.GetComponent<MenuPageAnimation> ().EntryAnimation (eGAMESTATE.Credits));
 	}
 

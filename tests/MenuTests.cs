@@ -32,13 +32,17 @@ public class MenuTests
 		Assert.False(Game.Shown("MenuPage"));
 		Game.Do("menu Shop", "wait 2", "menu Back", "wait 2");
 		Assert.Equal(eGAMESTATE.Settings, StaticVariables.mGameState);
-		Game.Do("menu Credits", "wait 2", "menu Back", "wait 2", "menu Back", "wait 2.5", "menu Store", "wait 2");
+		Game.Do("menu Credits", "wait 2", "menu Shop", "wait 2", "menu Back", "wait 2");
+		Assert.Equal(eGAMESTATE.Credits, StaticVariables.mGameState);
+		Assert.True(Game.Shown("Free500"));
+		Game.Do("menu Back", "wait 2", "menu Back", "wait 2.5", "menu Store", "wait 2");
 		Assert.Equal(eGAMESTATE.Store, StaticVariables.mGameState);
 		Game.Do("menu Back", "wait 2.5");
 		Game.ToCarSelection();
 		Game.Do("menu FreeCash", "wait 2");
 		Assert.Equal(eGAMESTATE.FreeCash, StaticVariables.mGameState);
-		Game.Do("menu Close", "wait 2");
+		Game.Do("menu Close", "wait 0.2", "car Next", "wait 2");
+		Assert.Equal(1, StaticVariables.iSelectedCar);
 		Assert.Equal(eGAMESTATE.CarSelection, StaticVariables.mGameState);
 		Assert.True(Game.Shown("CarSelection"));
 	}
@@ -156,10 +160,11 @@ public class MenuTests
 		Game.Start(() =>
 		{
 			PlayerPrefs.SetString("Timer3rdVehicle", DateTime.Now.AddHours(-25).ToString());
-			StaticVariables.iSelectedCar = 3;
+			StaticVariables.iSelectedCar = 5;
 		});
 		Game.ToCarSelection();
 		Assert.True(Unlocked(3));
+		Assert.False(Unlocked(5));
 		Assert.True(StaticVariables._is3rdVehicleUnlocked);
 	}
 
@@ -200,15 +205,16 @@ public class MenuTests
 		Billing.paid = true;
 		Game.Do("menu Buy1", "menu Buy5");
 		Assert.Equal(100 + 5000 + 110500, StaticVariables.iTotalCoins);
+		Assert.False(GameDataHandler.Instance.GameData.NoadsPurchased);
 		Game.Do("menu Back", "wait 2.5", "menu RemoveAds");
 		Assert.True(GameDataHandler.Instance.GameData.NoadsPurchased);
+		Assert.False(MenuHandler.Instance.adsfree.activeSelf);
 		Game.Do("menu Store", "wait 2", "menu UpgradeAll");
 		Assert.Equal("1111111111", StaticVariables.strUnlockedCars);
 		Assert.False(Game.Shown("UpgradeAll"));
 		Game.Do("menu UnlockLevels");
 		Assert.Equal(15, StaticVariables.iUnlockedLevels);
 		Assert.False(Game.Shown("UnlockAll"));
-		Assert.False(MenuHandler.Instance.adsfree.activeSelf);
 	}
 
 	[Fact]
