@@ -19,7 +19,7 @@ public class AchievementHandler : MonoBehaviour {
         }
     }
 
-    private void OnDisbale()
+    private void OnDisable()
     {
         if (Instance)
         {

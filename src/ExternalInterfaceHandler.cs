@@ -164,9 +164,10 @@ public class ExternalInterfaceHandler : MonoBehaviour
             break;
 
             case eBUTTON_CALL_STATE.MoreGames:
-            // Unlike the other cases, this and Rate are not wrapped in a PluginManager.Instance
-            // check, so they throw when no plugin manager exists.
-            PluginManager.Instance.MoreGames();
+            if (PluginManager.Instance)
+            {
+                PluginManager.Instance.MoreGames();
+            }
             break;
             case eBUTTON_CALL_STATE.FBShare:
             if (MyAdsManager.myScript)
@@ -178,7 +179,10 @@ public class ExternalInterfaceHandler : MonoBehaviour
 
 
             case eBUTTON_CALL_STATE.Rate:
-            PluginManager.Instance.RateUS();
+            if (PluginManager.Instance)
+            {
+                PluginManager.Instance.RateUS();
+            }
             break;
 
         }

@@ -25,7 +25,7 @@ public class GameController : MonoBehaviour
         }
     }
 
-    private void OnDisbale()
+    private void OnDisable()
     {
         if (Instance)
         {

@@ -29,13 +29,12 @@ public class LSLevelDetails : MonoBehaviour
 			PlayerPrefs.SetInt("levelNo",_currentLevelNo);
             obj_Unlocked.SetActive(true);
            	transform.GetComponent<Image>().enabled = false;
+            AnalyticsHandler_CaltaVo.Instance.SetReachedPage("LevelReached_No", levelNo);
         }
         else
         {
             this.transform.GetComponent<Image>().enabled = true;
             this.transform.GetComponent<Image>().color = new Color(1, 1, 1, 0.25f);
         }
-
-        AnalyticsHandler_CaltaVo.Instance.SetReachedPage("LevelReached_No", levelNo);
     }
 }

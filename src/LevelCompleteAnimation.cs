@@ -111,7 +111,7 @@ public class LevelCompleteAnimation : MonoBehaviour
         obj_CenterFade.alpha = Val;
     }
 
-    public void UpdateTimerVal(int val)
+    public void UpdateTimerVal(float val)
     {
         // For example, 125 shows "2:05".
         int secFol = Mathf.FloorToInt(val % 60);

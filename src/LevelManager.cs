@@ -26,7 +26,7 @@ public class LevelManager : MonoBehaviour
         }
     }
 
-    private void OnDisbale()
+    private void OnDisable()
     {
         if (Instance)
         {

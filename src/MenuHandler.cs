@@ -64,7 +64,7 @@ public class MenuHandler : MonoBehaviour {
 		}
 	}
 
-	void OnDisbale() {
+	void OnDisable() {
 		if(Instance) {
 			Instance = null;
 		}

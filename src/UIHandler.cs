@@ -34,10 +34,7 @@ public class UIHandler : MonoBehaviour
     {
         if (Instance == null) { Instance = this; }
     }
-    /// <summary>
-    /// Unity never calls a method with this name, so Instance is not cleared by it.
-    /// </summary>
-    void OnDisbale()
+    void OnDisable()
     {
         if (Instance) { Instance = null; }
     }

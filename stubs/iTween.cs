@@ -25,7 +25,7 @@ public class iTween : MonoBehaviour
 	public static void MoveTo(GameObject target, Hashtable args) { Launch(target, "move", args); }
 	public static void RotateTo(GameObject target, Hashtable args) { Launch(target, "rotate", args); }
 	public static void ScaleTo(GameObject target, Hashtable args) { Launch(target, "scale", args); }
-	/// <summary>Calls "onupdate" on "onupdatetarget" each frame with the value between "from" and "to".</summary>
+	/// <summary>Calls "onupdate" on "onupdatetarget" each frame with the value between "from" and "to", an int when "from" is one.</summary>
 	public static void ValueTo(GameObject target, Hashtable args) { Launch(target, "value", args); }
 	/// <summary>Punch and shake swing the scale by "amount" and end at the start scale.</summary>
 	public static void PunchScale(GameObject target, Hashtable args) { Launch(target, "shake", args); }
@@ -67,7 +67,7 @@ public class iTween : MonoBehaviour
 			case "rotate": transform.euler = now; break;
 			case "scale": transform.localScale = now; break;
 			case "shake": transform.localScale = from + to * ((float)Math.Sin(t * Math.PI * 6) * (1 - t)); break;
-			case "value": Message("onupdate", "onupdatetarget", t < 1 ? now.x : args["to"]); break;
+			case "value": Message("onupdate", "onupdatetarget", t >= 1 ? args["to"] : args["from"] is int ? (object)(int)now.x : now.x); break;
 		}
 		if (t >= 1)
 		{

@@ -119,6 +119,7 @@ public class LevelTests
 		Assert.Equal(eGAMESTATE.LevelFail, StaticVariables.mGameState);
 		int rewards = Math.Max(0, 500 - (int)(LevelTime() * 5)) + 25;
 		Assert.Equal(rewards.ToString(), Game.Label("Rewards"));
+		Assert.Equal("0:" + ((int)LevelTime()).ToString("00"), Game.Label("Time"));
 		Assert.Equal(100 + rewards, StaticVariables.iTotalCoins);
 	}
 

@@ -73,7 +73,7 @@ public class MenuTests
 			Assert.Equal(tile.levelNo > 7, tile.GetComponent<Image>().enabled);
 		}
 		Assert.Equal(170f, MenuHandler.Instance.obj_LevelContent.localPosition.y);
-		Assert.Equal(15, Game.Count("[analytics] LevelReached_No"));
+		Assert.Equal(7, Game.Count("[analytics] LevelReached_No"));
 		Game.Do("level 8", "wait 2");
 		Assert.Equal(eGAMESTATE.LevelSelection, StaticVariables.mGameState);
 		Game.Do("level 7", "wait 2");

@@ -214,8 +214,8 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Calls a method by name, public or not, converting each argument to the parameter's type;
-		/// false when the script has no such method.
+		/// Calls a method by name, public or not; false when the script has no such method. As with
+		/// the engine's messages, an argument that isn't of the parameter's type fails the call.
 		/// </summary>
 		internal static bool Invoke(Component target, string name, params object[] args)
 		{
@@ -230,8 +230,13 @@ namespace UnityEngine
 				methods[(type, name)] = m;
 			}
 			if (m == null) return false;
-			object[] values = m.GetParameters().Select((p, i) => i >= args.Length ? p.DefaultValue
-				: args[i] == null || p.ParameterType.IsInstanceOfType(args[i]) ? args[i] : Convert.ChangeType(args[i], p.ParameterType)).ToArray();
+			ParameterInfo[] ps = m.GetParameters();
+			object[] values = ps.Select((p, i) => i >= args.Length ? p.DefaultValue : args[i]).ToArray();
+			if (ps.Where((p, i) => values[i] != null && !p.ParameterType.IsInstanceOfType(values[i])).Any())
+			{
+				Print("[engine] failed to call " + type.Name + "." + name + ": wrong parameters");
+				return true;
+			}
 			try { m.Invoke(target, values); }
 			catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
 			return true;
