@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
 /// Menu-scene car picker. A tap on a car model in the 3D scene either starts play or opens the
@@ -9,7 +8,6 @@ public class CarSelection : MonoBehaviour
 {
     public Camera _camera;
 
-    static Dictionary<string, int> hl;
     void Update()
     {
         if (Input.GetMouseButtonDown(0))
@@ -32,9 +30,9 @@ public class CarSelection : MonoBehaviour
     /// The unlock test reads the flag for StaticVariables.iSelectedCar, not for the car that was
     /// tapped, so the selected index must already match the tapped model before this runs.
     /// </summary>
-    void carSelected(string bikeObj)
+    void carSelected(string carName)
     {
-        switch(bikeObj)
+        switch(carName)
         {
             // The first car is never checked against the unlock string and always starts play.
             case "Car1_Chained":
