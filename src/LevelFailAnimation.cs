@@ -95,12 +95,10 @@ public class LevelFailAnimation : MonoBehaviour
     public void UpdateTimerVal(float val)
     {
         // For example, 125 shows "2:05".
-        int secFol = Mathf.FloorToInt(val % 60);
-        // Seconds
-        int minFol = Mathf.FloorToInt(val / 60);
-        // Minutes
+        int seconds = Mathf.FloorToInt(val % 60);
+        int minutes = Mathf.FloorToInt(val / 60);
         // update the label value
-        txt_TimeVal.text = string.Empty + minFol + ":" + secFol.ToString("00");
+        txt_TimeVal.text = string.Empty + minutes + ":" + seconds.ToString("00");
     }
 
     public void UpdateRewardsVal(int val)
