@@ -144,7 +144,7 @@ public class CarController : MonoBehaviour
         }
         else if (_col.CompareTag("Coin"))
         {
-            GameObject particle = Instantiate(GameController.Instance.obj_CoinParticle, _col.gameObject.transform.position, Quaternion.identity);
+            Instantiate(GameController.Instance.obj_CoinParticle, _col.gameObject.transform.position, Quaternion.identity);
             UIHandler.Instance.UpdateReward();
             _col.gameObject.SetActive(false);
             // The collider is also disabled so the same coin cannot trigger again during this

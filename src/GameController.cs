@@ -12,7 +12,7 @@ public class GameController : MonoBehaviour
 
 	public GameObject obj_CoinParticle;
     public GameObject[] _cars;
-    CharacterJoint[] _joinstInGame;
+    CharacterJoint[] _jointsInGame;
     GameObject _EnabledCar;
 
     RCC_Camera _scrCamera;
@@ -51,7 +51,7 @@ public class GameController : MonoBehaviour
         _scrCamera = FindObjectOfType<RCC_Camera>();
         _scrCamera.playerCar = _EnabledCar.GetComponentInChildren<CameraRotationScripts>().transform;
 
-        _joinstInGame = _EnabledCar.GetComponentsInChildren<CharacterJoint>();
+        _jointsInGame = _EnabledCar.GetComponentsInChildren<CharacterJoint>();
 
       
         
@@ -65,12 +65,12 @@ public class GameController : MonoBehaviour
 
     void SetJointAfterDelay()
     {
-        foreach (CharacterJoint _cInG in _joinstInGame)
+        foreach (CharacterJoint _joint in _jointsInGame)
         {
             // Heavier cars get a stronger chain: car 1 gives 25000 force and 10000 torque, and car
             // 3 gives 26000 and 11000.
-            _cInG.breakForce = (25000 + ((StaticVariables.iSelectedCar - 1) * 500));
-            _cInG.breakTorque = (10000 + ((StaticVariables.iSelectedCar - 1) * 500));
+            _joint.breakForce = (25000 + ((StaticVariables.iSelectedCar - 1) * 500));
+            _joint.breakTorque = (10000 + ((StaticVariables.iSelectedCar - 1) * 500));
         }
     }
 
@@ -90,7 +90,7 @@ public class GameController : MonoBehaviour
     void ResumeAfterDelay()
     {
         GameObject _tempCar = _EnabledCar;//To destroy this object
-        GameObject _tempAI = GameObject.Find("CarAI"); ;//To destroy this object
+        GameObject _tempAI = GameObject.Find("CarAI");//To destroy this object
 
         wayPointCount = _tempAI.GetComponent<Opsive.UltimateCharacterController.Utility.RCC_AICarController>().currentWaypoint;
         // The spawn point is lifted to a height of 2.2 so the new car drops onto the track instead
@@ -112,7 +112,7 @@ public class GameController : MonoBehaviour
     void SetPoint()
     {
         
-        GameObject _tempAI = GameObject.Find("CarAI"); ;
+        GameObject _tempAI = GameObject.Find("CarAI");
         _tempAI.GetComponent<Opsive.UltimateCharacterController.Utility.RCC_AICarController>().SetCurrentWayPoint(wayPointCount);
     }
 
