@@ -174,21 +174,21 @@ public class MyAdsManager : MonoBehaviour
 
 
     /// <summary>
-    /// The toast repeats the amount as text, so change the coin count and message together.
+    /// The toast repeats iCoin_Free's 500 as text, so change the two together.
     /// </summary>
     public void VideoSucces_WatchandEarn()
     {
-        Add_Coins(500);
+        Add_Coins(StaticVariables.iCoin_Free);
 
         PluginManager.Instance.ShowToast("Congratulations you got 500 Coins..");
     }
 
     /// <summary>
-    /// Same pairing as above: 1000 coins and the 1000 in the message.
+    /// Same pairing as above: iCoin_ShopVideo's 1000 and the 1000 in the message.
     /// </summary>
     public void VideoSucces_WatchandEarn2()
     {
-        Add_Coins(1000);
+        Add_Coins(StaticVariables.iCoin_ShopVideo);
 
         PluginManager.Instance.ShowToast("Congratulations you got 1000 Coins..");
     }
